@@ -75,7 +75,7 @@ public class Store_RS : MonoBehaviour {
 	{
 		if(purchase.productId == "com.daldalor.gokarts3d.noads")
 		{		
-				PlayerPrefs.SetString (gameEnum.NoAds,"true");
+				PlayerPrefs.SetString (GameEnums.NoAds,"true");
 				Btn_Buy_NoAds.gameObject.SetActive (false);
 		}
 		consumeCoinPack (purchase.productId);
@@ -132,7 +132,7 @@ public class Store_RS : MonoBehaviour {
 		foreach(GooglePurchase temp in purchases){
 			if(temp.productId == "com.daldalor.gokarts3d.noads")
 			{		
-					PlayerPrefs.SetString (gameEnum.NoAds,"true");
+					PlayerPrefs.SetString (GameEnums.NoAds,"true");
 					Btn_Buy_NoAds.gameObject.SetActive (false);
 			}
 			consumeCoinPack (temp.productId);
@@ -141,7 +141,7 @@ public class Store_RS : MonoBehaviour {
 	}
 	void checkLocks ()
 	{
-		if(PlayerPrefs.GetString (gameEnum.NoAds) == "true"){
+		if(PlayerPrefs.GetString (GameEnums.NoAds) == "true"){
 						Btn_Buy_NoAds.gameObject.SetActive(false);
 				}
 

@@ -97,6 +97,18 @@ public class WebViewTest : MonoBehaviour {private WebViewCallbackTest m_callback
 		}
 	}
 	
+	// The phone's back key closes the web view that shows, or opens the exit prompt.
+	void Update ()
+	{
+		if(Input.GetKeyDown(KeyCode.Escape))
+		{
+			if(ismoreGamesShowing)
+				hidWebView();
+			else
+				myStart2();
+		}
+	}
+
 	public void myStart ()
 	{
 
