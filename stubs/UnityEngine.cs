@@ -336,7 +336,7 @@ namespace UnityEngine {
 			}
 			MonoBehaviour[] scripts = scene.SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToArray ();
 			foreach (MonoBehaviour s in scripts)
-				if (s && s.awake && !s.started && s.enabled && s.gameObject.activeInHierarchy) {
+				if (s && !s.started && s.enabled && s.gameObject.activeInHierarchy) {
 					s.started = true;
 					Call (s, "Start");
 				}
