@@ -15,7 +15,7 @@ public class ImageLoaderDaldalor : MonoBehaviour {
 	private int countLoad = 0;
 	public static bool needChartBoost = true;
 	
-	void getScores () {
+	void showPromoImage () {
 			
 			if(LoadXML.promoImage)
 		    {
@@ -50,7 +50,7 @@ public class ImageLoaderDaldalor : MonoBehaviour {
 	//*************************************************************
 	void Start () {
 		GuiTextureSizer (closeBtnGui ,  128,128);
-		getScores ();
+		showPromoImage ();
 		closeBtnGui.guiTexture.enabled = false;
 	}
 	void OnGUI(){
