@@ -7,8 +7,7 @@ class WebViewCallbackTest : IWebViewCallback {
 				string[] substring=  url.Split('=');
 				if(substring.Length>1 && substring[1].Length>8)
 				{
-					string pname = "market://details?id="+substring[1];
-					Application.OpenURL(pname);
+					Application.OpenURL("market://details?id="+substring[1]);
 				}
 				else{}
 			
