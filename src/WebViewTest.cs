@@ -4,10 +4,10 @@ using Kogarasi.WebView;
 
 class WebViewCallbackTest : IWebViewCallback {
 	public void onLoadStart(string url) {
-				string[] substring=  url.Split('=');
-				if(substring.Length>1 && substring[1].Length>8)
+				string[] parts=  url.Split('=');
+				if(parts.Length>1 && parts[1].Length>8)
 				{
-					Application.OpenURL("market://details?id="+substring[1]);
+					Application.OpenURL("market://details?id="+parts[1]);
 				}
 				else{}
 			
@@ -22,9 +22,9 @@ class WebViewCallbackTest2 : IWebViewCallback {
 	
 	public void onLoadStart(string url) {
 				string pname=string.Empty;
-				string[] substring=  url.Split('=');
-				if(substring.Length>1){
-					pname =  substring[1];
+				string[] parts=  url.Split('=');
+				if(parts.Length>1){
+					pname =  parts[1];
 					}
 				if(pname == "yes")
 				{
